@@ -1,0 +1,24 @@
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Options;
+using Smev.Server;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace SMEVService
+{
+    public partial class AppService : IHostedService, IDisposable
+    {
+        private readonly ILogger _logger;
+        private readonly IOptionsMonitor<Smev.Server.Configuration> _smevConfig;
+        private Task _executingTask;
+        private Starter starter;
+        /// <summary>
+        /// Cancelled on stop so the background task started from the server can end; created once,
+        /// so the instance cannot be restarted after stopping.
+        /// </summary>
+        private readonly CancellationTokenSource _stoppingCts =
+                   new CancellationTokenSource();
+    }
+}
