@@ -20,5 +20,28 @@ namespace SMEVService
         /// </summary>
         private readonly CancellationTokenSource _stoppingCts =
                    new CancellationTokenSource();
+
+        public AppService(ILogger<AppService> logger, IOptionsMonitor<Configuration> smevConfig)
+        {
+            _logger = logger;
+            _smevConfig = smevConfig;
+        }
+
+        public Task StartAsync(CancellationToken cancellationToken)
+        {
+            _logger.LogInformation("Starting SMEV server");
+            starter = new Starter();
+            _executingTask = Task.Run(() => starter.Start(_smevConfig.CurrentValue, _stoppingCts.Token));
+            return Task.CompletedTask;
+        }
+
+        public Task StopAsync(CancellationToken cancellationToken)
+        {
+            _logger.LogInformation("Stopping SMEV server");
+            _stoppingCts.Cancel();
+            return _executingTask;
+        }
+
+        public void Dispose() => _stoppingCts.Cancel();
     }
 }
